@@ -279,6 +279,10 @@ public class PlayerCollisionDetector : MonoBehaviour {
 				other.gameObject.GetComponent<movetrain>().moveit = true;
 
 			break;
+		case "PlatformEnd":
+			// The platform is behind the player: it goes on to the track's end.
+			PlatformManager.instance.RePosition (other.transform.parent);
+			break;
 		case "DoublyCoins":
 			SoundFxManager.instance.powerupSound.Play();
 			Debug.Log("generating double coinsss");
