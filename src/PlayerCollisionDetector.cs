@@ -83,14 +83,13 @@ public class PlayerCollisionDetector : MonoBehaviour {
 			GameManager.instance.gameoverboolean = false;
 		}
 		// Checked whether or not double coins are active. It resets the bar to 0.8 and swaps the
-		// single-coin pool back in.
+		// single-coin pool back in, with the coin groups that the pickup hid.
 		if (doubleCoinSlider.transform.localScale.x <= 0f)
 				{
 			doubleCoin = false;
 					coinSliderParent.SetActive(false);
 					doubleCoinSlider.SetActive(false);
 					doubleCoinSlider.transform.localScale = new Vector3(0.8f , 0.7f, 0.4f);
-					SingleCoins = GameObject.FindGameObjectsWithTag("CoinGroup");
 					for(int i = 0; i < SingleCoins.Length; i++)
 					{
 					    SingleCoins[i].SetActive (true);

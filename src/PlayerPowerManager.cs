@@ -35,8 +35,9 @@ public class PlayerPowerManager : MonoBehaviour {
 		// Marks the player airborne, so that on landing PlayerScript plays the run animation and
 		// resets gravity.
 		PlayerScript.instance.hasJumpedFromGround = true;
-		// Only the first model plays Flying.
-		PlayerScript.instance.playerFBX [0].GetComponent<Animator> ().Play ("Flying");
+		for (int i = 0; i < PlayerScript.instance.playerFBX.Length; i++) {
+			PlayerScript.instance.playerFBX [i].GetComponent<Animator> ().Play ("Flying");
+		}
 		PlayerScript.instance.speedBoostDueToJetPack = GameManager.instance.speedBoostDueToJetPack;
 
 		for (int i = 0; i < PlayerScript.instance.jetPackObject.Length; i++) {
@@ -61,7 +62,9 @@ public class PlayerPowerManager : MonoBehaviour {
 	/// </summary>
 	internal void DisableJetPack ()
 	{
-		PlayerScript.instance.playerFBX [0].GetComponent<Animator> ().Play ("Jump");
+		for (int i = 0; i < PlayerScript.instance.playerFBX.Length; i++) {
+			PlayerScript.instance.playerFBX [i].GetComponent<Animator> ().Play ("Jump");
+		}
 
 		PlayerScript.instance.speedBoostDueToJetPack = 1f;
 
@@ -83,7 +86,9 @@ public class PlayerPowerManager : MonoBehaviour {
 	/// </summary>
 	internal void EnableMagnet ()
 	{
-		PlayerScript.instance.playerFBX [0].GetComponent<Animator> ().Play ("RunMagnet");
+		for (int i = 0; i < PlayerScript.instance.playerFBX.Length; i++) {
+			PlayerScript.instance.playerFBX [i].GetComponent<Animator> ().Play ("RunMagnet");
+		}
 		
 		for (int i = 0; i < PlayerScript.instance.magnetObject.Length; i++) {
 			PlayerScript.instance.magnetObject[i].SetActive(true);

@@ -8,7 +8,7 @@ public class GameTests
 {
 	static PlayerScript Player => PlayerScript.instance;
 	static PlayerCollisionDetector Detector => PlayerCollisionDetector.instance;
-	static string Animation => Player.playerFBX [0].GetComponent<Animator> ().state;
+	static string Animation => Player.playerFBX [MyPlayerSelection.PlayerIndex].GetComponent<Animator> ().state;
 
 	static bool Same (Vector3 a, Vector3 b) => Mathf.Abs (a.x - b.x) + Mathf.Abs (a.y - b.y) + Mathf.Abs (a.z - b.z) < 0.001f;
 
@@ -215,7 +215,7 @@ public class GameTests
 	[Fact]
 	public void MagnetLastsSevenSecondsWithItsBar ()
 	{
-		Scene.Load ();
+		Scene.Load ("PlayerIndex=2");
 		PickUp (0);
 		Player.controller.detectCollisions = false;
 		Assert.True (PlayerPowerManager.instance.isMagnetEnabled);
@@ -236,8 +236,9 @@ public class GameTests
 	[Fact]
 	public void JetpackFliesWithCoinsInTheAirForSixSeconds ()
 	{
-		Scene.Load ();
+		Scene.Load ("PlayerIndex=2");
 		PickUp (1);
+		Assert.Equal ("Flying", Animation);
 		Scene.Run (1);
 		Assert.Equal (GameManager.instance.jetPackHeight, Player.transform.position.y);
 		Assert.True (Player.jetPackObject [0].activeSelf);
@@ -248,6 +249,7 @@ public class GameTests
 		Assert.True (PlayerPowerManager.instance.isJetpackEnabled);
 		Scene.Run (0.2f);
 		Assert.False (PlayerPowerManager.instance.isJetpackEnabled);
+		Assert.Equal ("Jump", Animation);
 		Scene.Run (1);
 		Assert.Equal (0, Player.transform.position.y);
 	}
@@ -256,13 +258,15 @@ public class GameTests
 	public void DoubleCoinsSwapTheCoinPoolsWhileTheBarRuns ()
 	{
 		Scene.Load ();
+		GameObject group = Place (ObjectPoolingManager.instance.groupcoins, 100);
 		PickUp (2);
 		Player.controller.detectCollisions = false;
 		Assert.True (Detector.doubleCoin && Detector.doublecoinPool.activeSelf);
+		Assert.False (group.activeSelf);
 		Assert.False (Detector.coinPool.activeSelf);
 		Scene.Run (8);
 		Assert.False (Detector.doubleCoin || Detector.doublecoinPool.activeSelf || Detector.coinSliderParent.activeSelf);
-		Assert.True (Detector.coinPool.activeSelf);
+		Assert.True (Detector.coinPool.activeSelf && group.activeSelf);
 	}
 
 	[Fact]
