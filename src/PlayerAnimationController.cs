@@ -26,9 +26,12 @@ public class PlayerAnimationController : MonoBehaviour {
 			return;
 		}
 
-		// With the magnet on, only this Animator changes clip; the character models keep theirs.
 		if (PlayerPowerManager.instance.isMagnetEnabled) {
 			GetComponent<Animator> ().Play ("RunMagnet");
+			for(int i = 0; i < PlayerScript.instance.playerFBX.Length; i++)
+			{
+				PlayerScript.instance.playerFBX[i].GetComponent<Animator>().Play ("RunMagnet");
+			}
 		}
 		else{
 			GetComponent<Animator>().Play ("Run");

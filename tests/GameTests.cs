@@ -223,8 +223,10 @@ public class GameTests
 		Assert.Equal ("RunMagnet", Animation);
 		Scene.Run (4);
 		Assert.Equal (0.4f, Detector.doubleCoinSlider.transform.localScale.x, 1);
+		Player.UpSwiped ();
 		Scene.Run (2.7f);
 		Assert.True (PlayerPowerManager.instance.isMagnetEnabled);
+		Assert.Equal ("RunMagnet", Animation);
 		Scene.Run (0.3f);
 		Assert.False (PlayerPowerManager.instance.isMagnetEnabled || Player.magnetObject [0].activeSelf);
 		Assert.Equal ("Run", Animation);
