@@ -39,7 +39,7 @@ public class ObjectPooling : MonoBehaviour {
 
 		} else {
 
-			tempObject = (GameObject) Instantiate (objectToPool, Vector3.zero, Quaternion.identity);
+			tempObject = Instantiate (objectToPool, Vector3.zero, Quaternion.identity);
 			tempObject.transform.parent = transform;
 			objectArrayList.Add (tempObject);
 			return tempObject;

@@ -32,7 +32,7 @@ public class PlatformManager : MonoBehaviour {
 			
 			int rand = Random.Range(0,platform.Length);
 			Count = Count + 1;
-			GameObject temp = ((GameObject)Instantiate (platform [rand], spawnPoint, Quaternion.identity));
+			GameObject temp = Instantiate (platform [rand], spawnPoint, Quaternion.identity);
 			// The child name must match exactly; if it isn't found, Find returns null and reading
 			// position throws.
 			spawnPoint = temp.transform.FindChild ("Spwan Point").position ;
