@@ -332,7 +332,7 @@ public class GameTests
 		Assert.Equal (GameManager.instance.platformCurveAmount, material.GetVector ("_QOffset"));
 	}
 
-	// Rules the jobs rest on.
+	// Swipe, upgrade, game-over and save-me rules.
 
 	[Fact]
 	public void TapDoesNothingAndTheLongerMoveDecidesTheSwipe ()
